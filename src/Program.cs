@@ -65,16 +65,15 @@ namespace GeoLoc
                 // Look for the paragraphs within the page that hold the country and the city.
                 foreach (HtmlElement htmlElement in htmlDoc.Body.GetElementsByTagName("P"))
                 {
-                    // Expects text like "@Country = XX"; a line with no '=' throws, which the
-                    // empty catch swallows, leaving any earlier value.
-                    if (htmlElement.InnerText.IndexOf("@Country") != -1)
+                    // Expects text like "@Country = XX"; a line with no '=' is skipped.
+                    if (htmlElement.InnerText.IndexOf("@Country") != -1 && htmlElement.InnerText.Contains("="))
                     {
                         // Only the text between the first and second '=' is kept.
                         _myCountry = htmlElement.InnerText.Split('=')[1].Trim();
                         RegistryUtils.WriteToRegistry(RegKeys.Setup, "ICN", _myCountry);
                     }
 
-                    if (htmlElement.InnerText.IndexOf("@City") != -1)
+                    if (htmlElement.InnerText.IndexOf("@City") != -1 && htmlElement.InnerText.Contains("="))
                     {
                         _myCity = htmlElement.InnerText.Split('=')[1].Trim();
                         RegistryUtils.WriteToRegistry(RegKeys.Setup, "ICT", _myCity);

@@ -47,6 +47,10 @@ namespace geoloc
             {
                 return defaultValue;
             }
+            finally
+            {
+                skey.Close();
+            }
         }
 
         /// <summary>
