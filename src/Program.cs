@@ -66,14 +66,16 @@ namespace GeoLoc
                 foreach (HtmlElement htmlElement in htmlDoc.Body.GetElementsByTagName("P"))
                 {
                     // Expects text like "@Country = XX"; a line with no '=' is skipped.
-                    if (htmlElement.InnerText.IndexOf("@Country") != -1 && htmlElement.InnerText.Contains("="))
+                    if (!htmlElement.InnerText.Contains("=")) continue;
+
+                    if (htmlElement.InnerText.IndexOf("@Country") != -1)
                     {
                         // Only the text between the first and second '=' is kept.
                         _myCountry = htmlElement.InnerText.Split('=')[1].Trim();
                         RegistryUtils.WriteToRegistry(RegKeys.Setup, "ICN", _myCountry);
                     }
 
-                    if (htmlElement.InnerText.IndexOf("@City") != -1 && htmlElement.InnerText.Contains("="))
+                    if (htmlElement.InnerText.IndexOf("@City") != -1)
                     {
                         _myCity = htmlElement.InnerText.Split('=')[1].Trim();
                         RegistryUtils.WriteToRegistry(RegKeys.Setup, "ICT", _myCity);
