@@ -57,9 +57,6 @@ namespace GeoLoc
         {
             try
             {
-                // Never read.
-                var url = e.Url.Query;
-
                 var webBrowserCtrl = sender as WebBrowser;
                 var htmlDoc = webBrowserCtrl.Document;
                 // Look for the paragraphs within the page that hold the country and the city.
