@@ -22,8 +22,7 @@ namespace geoloc
         /// <param name="defaultValue">The default value to return if the value is not found in registry.</param> 
         public static string ReadFromRegistry(string keyName, string valueName, string defaultValue)
         {
-            RegistryKey rk = BaseRegistryKey;
-            RegistryKey skey = rk.OpenSubKey(keyName);
+            RegistryKey skey = BaseRegistryKey.OpenSubKey(keyName);
 
             if (skey == null)
             {
@@ -62,9 +61,8 @@ namespace geoloc
         /// <param name="actualValue">actual value to write to the key</param>
         public static void WriteToRegistry(string keyName, string valueName, string actualValue)
         {
-            RegistryKey rk = BaseRegistryKey;
             // Creates the key and any missing parents, or opens it if it exists.
-            RegistryKey skey = rk.CreateSubKey(keyName);
+            RegistryKey skey = BaseRegistryKey.CreateSubKey(keyName);
 
             // Return if the key could not be created.
             if (skey == null) return;
